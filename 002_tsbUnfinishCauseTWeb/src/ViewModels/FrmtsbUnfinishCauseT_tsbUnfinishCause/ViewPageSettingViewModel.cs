@@ -1,0 +1,20 @@
+using System;
+
+using ShareTable;
+
+namespace tsbUnfinishCauseT.Web.ViewModels.FrmtsbUnfinishCauseT_tsbUnfinishCause
+{
+    [Serializable]
+    public class ViewPageSettingViewModel
+    {
+        #region 預設值
+        /// <summary>
+        /// 建構子
+        /// </summary>
+        public ViewPageSettingViewModel()
+        {
+        }
+
+        #endregion
+    }
+}
