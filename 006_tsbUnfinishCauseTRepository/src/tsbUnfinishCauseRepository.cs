@@ -1,12 +1,13 @@
 using Core.Repository;
 using System;
+using tsbUnfinishCauseT.Interface.Repository;
 
 namespace tsbUnfinishCauseT.Repository
 {
     /// <summary>
     /// Supplies the statements for the tsbUnfinishCause table to the generic ADO repository.
     /// </summary>
-    public class tsbUnfinishCauseRepository : GenericADORepository<Domain.tsbUnfinishCause>, IDisposable
+    public class tsbUnfinishCauseRepository : GenericADORepository<Domain.tsbUnfinishCause>, ItsbUnfinishCauseRepository, IDisposable
     {
         public tsbUnfinishCauseRepository(string pConnectionString, string pProviderName)
             : base(pConnectionString, pProviderName)

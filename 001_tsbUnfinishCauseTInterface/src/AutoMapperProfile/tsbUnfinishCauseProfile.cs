@@ -7,14 +7,14 @@ namespace tsbUnfinishCauseT.Interface.AutoMapperProfile
     public class tsbUnfinishCauseProfile : Profile
     {
         /// <summary>
-        /// Uses the static Mapper inside Configure, so registrations apply globally.
+        /// Registers the maps in the constructor; they apply once the profile is added to the configuration.
         /// </summary>
-        protected override void Configure()
+        public tsbUnfinishCauseProfile()
         {
             // Maps both directions so records and DTOs convert either way; each direction must be
             // registered separately.
-            Mapper.CreateMap<tsbUnfinishCause, tsbUnfinishCauseDTO>();
-            Mapper.CreateMap<tsbUnfinishCauseDTO, tsbUnfinishCause>();
+            CreateMap<tsbUnfinishCause, tsbUnfinishCauseDTO>();
+            CreateMap<tsbUnfinishCauseDTO, tsbUnfinishCause>();
         }
     }
 }
