@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 using System.Transactions;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using MyLibrary;
 using MyLibrary.Plugin;
@@ -226,7 +226,7 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
 
 
 
-                    oHyperLink.NavigateUrl = Server.HtmlEncode(new_url);
+                    oHyperLink.NavigateUrl = new_url;
                 }
 
                 if (this.PageBar.SelectedIndex == gRow.RowIndex) oHyperLink.Text = "V";

@@ -12,21 +12,18 @@ using System.Web.UI.HtmlControls;
 
 using System.Transactions;
 
-using DB.SystemData.BO;
 using DB.SystemData.DAT;
-using DB.SystemData.BIZ;
 
 using MyLibrary;
 using MyLibrary.Plugin;
 
 using Core.BaseForm;
-using Microsoft.Practices.Unity;
+using Unity;
 using tsbUnfinishCauseT.Interface;
 using tsbUnfinishCauseT.Interface.Service;
 using tsbUnfinishCauseT.Domain;
 using tsbUnfinishCauseT.Domain.DTOs;
 using tsbUnfinishCauseT.Web.ViewModels.FrmtsbUnfinishCauseT_tsbUnfinishCause;
-using tsbUnfinishCauseT.Biz.IO;
 using tsbUnfinishCauseT.Biz;
 
 namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
