@@ -28,7 +28,6 @@ namespace tsbUnfinishCauseT.Service
         {
             using (TransactionScope scope = new TransactionScope())
             {
-                Transaction transaction = Transaction.Current;
                 int AffectCount = 0;
                 try
                 {

@@ -180,7 +180,6 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
         /// </summary>
         protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            GridView gView = ((GridView)sender);
             GridViewRow gRow = e.Row;
 
             tsbUnfinishCauseDTO data = (tsbUnfinishCauseDTO)gRow.DataItem;
