@@ -108,8 +108,8 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
                     else
                     {
                         var modeList = data["mnuMode"].ToString().Split('&');
-                        var zMode = modeList.Where(x => x.Contains("mod")).ToList()[0];
-                        if (zMode.Length > 0) this.Mod = zMode.Split('=')[1].ToString();
+                        var modSetting = modeList.Where(x => x.Contains("mod")).ToList()[0];
+                        if (modSetting.Length > 0) this.Mod = modSetting.Split('=')[1];
                     }
                 }
                 else
@@ -217,8 +217,8 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
 
             if (this.FormStatus == PageFormStatus.add)
             {
-                data.tsbYear = int.Parse(((Label)FormView1.FindControl("labtsbYear")).Text.ToString());
-                data.tsbUfCauseNo = int.Parse(((TextBox)FormView1.FindControl("txttsbAliasNo")).ToolTip.ToString());
+                data.tsbYear = int.Parse(((Label)FormView1.FindControl("labtsbYear")).Text);
+                data.tsbUfCauseNo = int.Parse(((TextBox)FormView1.FindControl("txttsbAliasNo")).ToolTip);
                 data.tsbCreateDTime = DateTime.Now;
                 data.tsbCreateUser = Session["login_UserName"].ToString();
             }
@@ -253,7 +253,7 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
 
         private void SetControlsVisible()
         {
-            //== Plane ===
+            //== Panel1 ===
             if (this.FormStatus == PageFormStatus.edit || this.FormStatus == PageFormStatus.add)
             {
                 Panel1.SetControlVisible("btnSave", true);
@@ -289,8 +289,7 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
                 if (this.FormStatus == PageFormStatus.add)
                 {
                     //查詢下一個流水號
-                    String sNextAliasNo = string.Empty;
-                    sNextAliasNo = new tsbUnfinishCauseTBase01().getSystemNo(int.Parse(Session["default_Year"].ToString())).ToString();
+                    String sNextAliasNo = new tsbUnfinishCauseTBase01().getSystemNo(int.Parse(Session["default_Year"].ToString())).ToString();
                     ((TextBox)FormView1.FindControl("txttsbAliasNo")).ToolTip = sNextAliasNo;
                     FormView1.SetControlValue("labtsbYear", Session["default_Year"].ToString());
                 }
