@@ -133,7 +133,7 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
         /// </summary>
         public void ReLoad(bool isResetIndex = false)
         {
-            int may_total_count = 0;
+            int total_count = 0;
 
             //取得檢索條件值
             SearchValue = shareFunction01.DataFunc.GetSearchData(pnlSearch, DefYear.ToString());
@@ -143,11 +143,11 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
             _tsbUnfinishCause = _tsbUnfinishCauseService.SelectDataWithSearchByPage(SearchValue, null,
                                                              this.PageBar.PageIndex,
                                                              this.PageBar.PageSize,
-                                                             out may_total_count);
+                                                             out total_count);
 
             #endregion 檢索資料
 
-            this.PageBar.ItemsCount = may_total_count;
+            this.PageBar.ItemsCount = total_count;
         }
 
         /// <summary>
@@ -211,10 +211,9 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
                     else
                     {
                         //3. 若 selectedIndex 不存在於 URL 中, 則新增參數
-                        string new_url01 = url.Replace("&WIN=0", "");
                         string s_url_param = url.IndexOf("?") > -1 ? "&" : "?";
                         string s_param = string.Format("selectedIndex={0}", gRow.RowIndex);
-                        new_url = new_url01 + s_url_param + s_param;
+                        new_url = url.Replace("&WIN=0", "") + s_url_param + s_param;
                     }
 
                     if (PageBar.PageIndex == 0)
