@@ -202,7 +202,7 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
                 if (oHyperLink != null)
                 {
                     //1. 檢查參數 (selectedIndex) 是否存在於 URL 中
-                    Regex rgx = new Regex("selectedIndex=.+?");
+                    Regex rgx = new Regex("selectedIndex=[^&]*");
                     if (rgx.IsMatch(url))
                     {
                         //2. 若 selectedIndex 存在於 URL 中, 更新參數值 
@@ -218,7 +218,7 @@ namespace tsbUnfinishCauseT.Web.FrmtsbUnfinishCauseT_tsbUnfinishCause
 
                     if (PageBar.PageIndex == 0)
                     {
-                        Regex rgx2 = new Regex("pageIndex=.+?");
+                        Regex rgx2 = new Regex("pageIndex=[^&]*");
                         if (rgx2.IsMatch(new_url)) new_url = rgx2.Replace(new_url, "pageIndex=0");
                     }
 
